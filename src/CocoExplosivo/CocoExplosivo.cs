@@ -169,6 +169,6 @@ public class Helper
             Function.Call((Hash)0x6C188BE134E074AA, new InputArgument[] { text });
             Function.Call((Hash)0x238FFE5C7B0498A6, new InputArgument[] { 0, 0, 1, -1 });
         }
-        catch (Exception ex) { }
+        catch (Exception) { }
     }
 }
