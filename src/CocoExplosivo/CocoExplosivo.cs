@@ -22,7 +22,7 @@ namespace CocoExplosivo
             Tick += Cagou;
         }
 
-        void Cagou(object sender, System.EventArgs e)
+        void Cagou(object sender, EventArgs e)
         {
             Ped sujeito = Game.Player.Character;
 
@@ -96,7 +96,7 @@ namespace CocoExplosivo
                     });
                     PeidoSom();
 
-                    sujeito.ApplyForceRelative(new GTA.Math.Vector3(0, 15, 20));
+                    sujeito.ApplyForceRelative(new Vector3(0, 15, 20));
                     UI.ShowSubtitle("~w~VAI EXPLODIR EM: ~g~5", 1000);
                     Script.Wait(1000);
                     UI.ShowSubtitle("~w~VAI EXPLODIR EM: ~y~4", 1000);
@@ -110,7 +110,7 @@ namespace CocoExplosivo
 
                     Script.Wait(1000);
 
-                    World.AddExplosion(prop.Position, GTA.ExplosionType.Plane, 50.0f, 5.0f);
+                    World.AddExplosion(prop.Position, ExplosionType.Plane, 50.0f, 5.0f);
                     Function.Call((Hash)0xC401503DFE8D53CF, new InputArgument[] {
                         ptfxHandle,
                         1
